@@ -396,7 +396,8 @@ namespace RENVINIX.Application
             if (error == 0)
             {
                 // Any failure keeps the form open; the form closes only when every entry returned
-                // 0.
+                // 0. Enabled again first: Mono does not close a disabled form.
+                this.Enabled = true;
                 this.Close();
                 
             }

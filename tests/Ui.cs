@@ -20,14 +20,25 @@ namespace WebManagerPlugin.Tests
         private readonly Queue<Action<Form>> dialogs = new Queue<Action<Form>>();
         private readonly Queue<DialogResult> answers = new Queue<DialogResult>();
         private readonly HashSet<Form> seen = new HashSet<Form>();
-        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
+        private readonly System.Threading.Timer timer;
 
         public Ui()
         {
             Window = new RENVINIX.Application.WebManagerPlugin();
             Window.Show();
-            timer.Tick += (s, e) => HandleModal();
-            timer.Start();
+            // Posted from another thread, so that it also runs inside modal loops that a
+            // dialog opened from HandleModal itself starts.
+            timer = new System.Threading.Timer(_ =>
+            {
+                try
+                {
+                    Window.BeginInvoke((Action)HandleModal);
+                }
+                catch (Exception)
+                {
+                    // The window is closed: nothing is left to answer.
+                }
+            }, null, 20, 20);
             Pump();
         }
 
@@ -95,7 +106,8 @@ namespace WebManagerPlugin.Tests
 
         public void Dispose()
         {
-            timer.Stop();
+            timer.Dispose();
+            Pump();
             Window.Close();
             Window.Dispose();
         }
