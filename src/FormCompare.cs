@@ -32,6 +32,8 @@ namespace RENVINIX.Application
             this.parent = parent;
             InitializeComponent();
             InitControl();
+            dgvCompare.CellFormatting += dgvCompare_CellFormatting;
+            dgvCompare.CellValueChanged += dgvCompare_CellValueChanged;
 
             // The label stays empty until a read fills in the difference text.
             lblDifference.Text = "";
@@ -67,6 +69,7 @@ namespace RENVINIX.Application
             cmbSelectData.Items.Add(WebManagerPlugin.GetLocalMsg("L030"));
             cmbSelectData.Items.Add(WebManagerPlugin.GetLocalMsg("L031"));
             cmbSelectData.Items.Add(WebManagerPlugin.GetLocalMsg("L032"));
+            cmbSelectData.Items.Add(WebManagerPlugin.GetLocalMsg("L035"));
 
             //デフォルトインデックス指定
             cmbSelectData.SelectedIndex = 0;
@@ -880,12 +883,12 @@ namespace RENVINIX.Application
 
                     if (witness)
                     {
-                        dgvCompare["colChange", ii].Value = "*";
+                        dgvCompare["ColChange", ii].Value = "*";
                         dgvCompare["colUserID", ii].Style.BackColor = Color.LightGreen;
                     }
                     else
                     {
-                        dgvCompare["colChange", ii].Value = "";
+                        dgvCompare["ColChange", ii].Value = "";
                         dgvCompare["colUserID", ii].Style.BackColor = SystemColors.Window;
                     }
                 }
@@ -1219,6 +1222,49 @@ namespace RENVINIX.Application
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// Shows a combo cell's value as the Disp of its item. Mono's grid does not look up the
+        /// ValueMember and DisplayMember of a cell's own items, so this and CellValueChanged do.
+        /// </summary>
+        private void dgvCompare_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            DataGridViewComboBoxCell cell = e.RowIndex < 0 ? null : dgvCompare[e.ColumnIndex, e.RowIndex] as DataGridViewComboBoxCell;
+            if (cell == null || e.Value == null)
+            {
+                return;
+            }
+            foreach (ComboData item in cell.Items)
+            {
+                if (item.Data.Equals(e.Value))
+                {
+                    e.Value = item.Disp;
+                    e.FormattingApplied = true;
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Stores the Data of the item chosen in a combo cell, where the grid (as Mono's does)
+        /// stored its Disp.
+        /// </summary>
+        private void dgvCompare_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridViewComboBoxCell cell = e.RowIndex < 0 ? null : dgvCompare[e.ColumnIndex, e.RowIndex] as DataGridViewComboBoxCell;
+            if (cell == null)
+            {
+                return;
+            }
+            foreach (ComboData item in cell.Items)
+            {
+                if (item.Disp.Equals(cell.Value))
+                {
+                    cell.Value = item.Data;
+                    break;
+                }
+            }
         }
 
         /// <summary>

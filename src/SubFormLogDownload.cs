@@ -457,8 +457,9 @@ namespace RENVINIX.Application
             req.AddtoList(2, "@DL", "001", this.txtDownloadPath.Text);
             // The reply goes to formLog.WriteDownloadResult, not to this form, because this dialog
             // closes right after sending. OK is therefore returned before the file has been
-            // written.
+            // written. Enabled again first: Mono does not close a disabled form.
             this.parent.SendRequest(req, this.formLog.WriteDownloadResult);
+            this.Enabled = true;
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -44,6 +44,9 @@ namespace RENVINIX.CustomControl
     /// <summary>The host's window for a plug-in.</summary>
     public class RENVINIXPluginForm : Form
     {
+        /// <summary>Milliseconds the device takes to answer a request.</summary>
+        private const int AnswerTime = 100;
+
         public bool InitializeStatus { get; set; }
 
         public RENVINIXPluginForm()
@@ -65,6 +68,9 @@ namespace RENVINIX.CustomControl
             LISTREQUEST req = (LISTREQUEST)args.In[1];
             ThreadPool.QueueUserWorkItem(delegate
             {
+                // A request takes a moment to travel to the device and back, so the plug-in's
+                // code that runs right after sending (such as a dialog closing) comes first.
+                Thread.Sleep(AnswerTime);
                 StandIn.Device.Answer(req);
                 args.Out = new object[] { req };
                 callback(args);
