@@ -59,5 +59,16 @@ namespace WebManagerPlugin.Tests
                 Assert.Null(StandIn.Device.Get("EF08", "0002"));
             }
         }
+
+        [Fact]
+        public void SettingWithNoStationSelectedAsksForOne()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Click(ui.Page("FormServer"), "btnAccountsetting");
+                ui.Click(ui.Page("FormUserAccount"), "btnSetting");
+                Assert.Equal(new[] { "Select at least one station." }, ui.Messages);
+            }
+        }
     }
 }
