@@ -13,14 +13,20 @@ namespace WebManagerPlugin.Tests
                 .Select(r => new[] { (string)r.Cells[0].Value, (string)r.Cells[1].Value }).ToArray();
         }
 
+        private static Form ReadUsers(Ui ui)
+        {
+            ui.Click(ui.Page("FormServer"), "btnAccountsetting");
+            Form page = ui.Page("FormUserAccount");
+            ui.Click(page, "btnRead");
+            return page;
+        }
+
         [Fact]
         public void ReadShowsEveryStationWithItsPermissionTheServiceValueWinning()
         {
             using (Ui ui = new Ui())
             {
-                ui.Click(ui.Page("FormServer"), "btnAccountsetting");
-                Form page = ui.Page("FormUserAccount");
-                ui.Click(page, "btnRead");
+                Form page = ReadUsers(ui);
                 Assert.Empty(ui.Messages);
                 Assert.Equal(new[]
                 {
@@ -37,9 +43,7 @@ namespace WebManagerPlugin.Tests
         {
             using (Ui ui = new Ui())
             {
-                ui.Click(ui.Page("FormServer"), "btnAccountsetting");
-                Form page = ui.Page("FormUserAccount");
-                ui.Click(page, "btnRead");
+                Form page = ReadUsers(ui);
                 DataGridView grid = Find<DataGridView>(page, "dgvUser");
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
