@@ -113,7 +113,6 @@ namespace PCPRO.Controls
     /// <summary>What a TextBoxEx accepts.</summary>
     public enum InputRestrictionPattern
     {
-        None,
         Int
     }
 

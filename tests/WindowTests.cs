@@ -7,13 +7,16 @@ namespace WebManagerPlugin.Tests
 {
     public class WindowTests
     {
+        /// <summary>Each server page button with the page it shows.</summary>
+        private static readonly string[][] Pages = new[] { new[] { "btnGetLog", "FormLog" }, new[] { "btnAccountsetting", "FormUserAccount" }, new[] { "btnCompare", "FormCompare" } };
+
         [Fact]
         public void PageButtonsShowTheirPagesAndBackAsksFirstWhenEditsAreUnsaved()
         {
             using (Ui ui = new Ui())
             {
                 Form server = ui.Page("FormServer");
-                foreach (string[] page in new[] { new[] { "btnGetLog", "FormLog" }, new[] { "btnAccountsetting", "FormUserAccount" }, new[] { "btnCompare", "FormCompare" } })
+                foreach (string[] page in Pages)
                 {
                     ui.Click(server, page[0]);
                     Assert.True(ui.Page(page[1]).Visible);
@@ -45,7 +48,7 @@ namespace WebManagerPlugin.Tests
                 OPProperties.ConnectAccount = "";
                 Form server = ui.Page("FormServer");
                 ui.Click(server, "btnRead");
-                foreach (string[] page in new[] { new[] { "btnGetLog", "FormLog" }, new[] { "btnAccountsetting", "FormUserAccount" }, new[] { "btnCompare", "FormCompare" } })
+                foreach (string[] page in Pages)
                 {
                     ui.Click(server, page[0]);
                     ui.Click(ui.Page(page[1]), "btnRead");
