@@ -92,13 +92,15 @@ namespace RENVINIX.Application
                 SubFormLogDownload subFom = new SubFormLogDownload(this.parent, this);
                 // 初期表示パラメータ設定
                 subFom.SetParameter(this.logNewDate, this.logOldDate);
+                // コントロールロック
+                this.parent.LockControls(true);
                 // ダウンロードサブフォーム表示
                 DialogResult result = subFom.ShowDialog();
-                // On OK the controls stay locked until WriteDownloadResult releases them.
-                if (result == DialogResult.OK)
+                // Locked before the dialog opens, as its @DL reply may run inside the dialog's modal
+                // loop. On OK WriteDownloadResult releases the lock; otherwise it is released here.
+                if (result != DialogResult.OK)
                 {
-                    // コントロールロック
-                    this.parent.LockControls(true);
+                    this.parent.LockControls(false);
                 }
             }
         }

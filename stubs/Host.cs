@@ -68,8 +68,7 @@ namespace RENVINIX.CustomControl
             LISTREQUEST req = (LISTREQUEST)args.In[1];
             ThreadPool.QueueUserWorkItem(delegate
             {
-                // A request takes a moment to travel to the device and back, so the plug-in's
-                // code that runs right after sending (such as a dialog closing) comes first.
+                // A request takes a moment to travel to the device and back.
                 Thread.Sleep(AnswerTime);
                 StandIn.Device.Answer(req);
                 args.Out = new object[] { req };
