@@ -96,6 +96,7 @@ namespace RENVINIX.Application
                 this.parent.LockControls(true);
                 // ダウンロードサブフォーム表示
                 DialogResult result = subFom.ShowDialog();
+                subFom.Dispose();
                 // Locked before the dialog opens, as its @DL reply may run inside the dialog's modal
                 // loop. On OK WriteDownloadResult releases the lock; otherwise it is released here.
                 if (result != DialogResult.OK)

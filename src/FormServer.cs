@@ -241,6 +241,7 @@ namespace RENVINIX.Application
 				// indexing throws. For example, "1,0,8080,2" shows L001, L000 and 8080, and then
 				// enables only Stop and Restart.
 				string setting = subform.Tag.ToString();
+				subform.Dispose();
 				string[] Data = setting.Split(',');
 				txtMaintenancePort.Text = GetPortStatusString(Data[0]);
 				txtMaintenancePort.Tag = Data[0];
@@ -261,6 +262,7 @@ namespace RENVINIX.Application
 				subform.ShowDialog();
 
 				string setting = subform.Tag.ToString();
+				subform.Dispose();
 				string[] Data = setting.Split(',');
 				txtMaintenancePort.Text = GetPortStatusString(Data[0]);
 				txtMaintenancePort.Tag = Data[0];

@@ -90,6 +90,7 @@ namespace RENVINIX.Application
             subForm.InitControl();
             subForm.SetDispInfo();
             subForm.ShowDialog();
+            subForm.Dispose();
 
             this.RefreshScreen();
         }

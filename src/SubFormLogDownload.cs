@@ -77,6 +77,7 @@ namespace RENVINIX.Application
                 // fill in the path. Cancelling the dialog keeps the previous path.
                 this.txtDownloadPath.Text = dialog.FileName;
             }
+            dialog.Dispose();
         }
 
         /// <summary>Downloadクリック時処理</summary>

@@ -107,12 +107,6 @@ namespace WebManagerPlugin.Tests
         {
             timer.Dispose();
             Pump();
-            // The program leaves closed dialogs to the finalizer, which under Mono fails once the
-            // process is ending.
-            foreach (Form form in seen)
-            {
-                form.Dispose();
-            }
             Window.Close();
             Window.Dispose();
         }
