@@ -1182,10 +1182,12 @@ namespace RENVINIX.Application
                     //「開局/閉局設定（SlotPro5用）」（６行目）
                     else if (selectItem.Equals(WebManagerPlugin.GetLocalMsg("L032")))
                     {
+                        // A null cell holds a host value that no item shows, so, as in
+                        // IsChangeData, it is no change.
                         stationItem = this.dgvCompare["colStationCombo", rowIndex].Value != null ?
-                                    this.dgvCompare["colStationCombo", rowIndex].Value.ToString() : "";
+                                    this.dgvCompare["colStationCombo", rowIndex].Value.ToString() : compareData.StationPermission;
                         serviceItem = this.dgvCompare["colServiceCombo", rowIndex].Value != null ?
-                                    this.dgvCompare["colServiceCombo", rowIndex].Value.ToString() : "";
+                                    this.dgvCompare["colServiceCombo", rowIndex].Value.ToString() : compareData.ServicePermission;
 
                         if (!stationItem.Equals(compareData.StationPermission))
                         {

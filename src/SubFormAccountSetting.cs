@@ -238,7 +238,7 @@ namespace RENVINIX.Application
             //局舎表示を設定
             this.txtUserID.Text = setStation;
             //ツールチップの作成
-            ToolTip setStationTip = new ToolTip();
+            ToolTip setStationTip = new ToolTip(this.components);
             setStationTip.SetToolTip(this.txtUserID, setStation);
 
             //登録権限情報の設定

@@ -75,6 +75,23 @@ namespace WebManagerPlugin.Tests
         }
 
         [Fact]
+        public void ApplyKeepsAPermissionThatNoComboItemShows()
+        {
+            using (Ui ui = new Ui())
+            {
+                RENVINIX.Lyra.LISTREQUEST req = new RENVINIX.Lyra.LISTREQUEST();
+                req.AddtoList(2, "1255", "0105", "9");
+                StandIn.Device.Answer(req);
+                Form page = OpenAndRead(ui, "Permission");
+                Assert.Null(Row(page, "105").Cells["colStationCombo"].Value);
+                Row(page, "1").Cells["colStationCombo"].Value = "3";
+                ui.Click(page, "btnApply");
+                Assert.Equal("3", StandIn.Device.Get("1255", "0001"));
+                Assert.Equal("9", StandIn.Device.Get("1255", "0105"));
+            }
+        }
+
+        [Fact]
         public void EmailItemNeedsDeviceVersion4()
         {
             using (Ui ui = new Ui())
