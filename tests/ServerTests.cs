@@ -6,7 +6,7 @@ using static WebManagerPlugin.Tests.Ui;
 
 namespace WebManagerPlugin.Tests
 {
-    public class ServerJobTests
+    public class ServerTests
     {
         private static Form ReadServer(Ui ui)
         {

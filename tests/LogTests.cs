@@ -6,7 +6,7 @@ using static WebManagerPlugin.Tests.Ui;
 
 namespace WebManagerPlugin.Tests
 {
-    public class LogJobTests
+    public class LogTests
     {
         private static Form ReadLog(Ui ui)
         {
