@@ -259,50 +259,50 @@ namespace RENVINIX.Application
         private void ReadStationData()
         {
             //項目
-            string tag1 = "";
-            string tag2 = "";
+            string stationCmd = "";
+            string serviceCmd = "";
             // Case guards are tested top to bottom and the first match wins. This is the only
             // place selectItem changes, so it names the item whose values are in the grid, and
             // that can differ from the combo once the user picks another item. If nothing matches,
-            // both tags stay "" and selectItem keeps its old value.
+            // both commands stay "" and selectItem keeps its old value.
             switch (cmbSelectData.SelectedItem)
             {
                 case var _ when cmbSelectData.SelectedItem.Equals(WebManagerPlugin.GetLocalMsg("L027")):
-                    // tag1 is the station-side command and tag2 the service-side one. The same
-                    // pairs appear in IsChangeBeforeApply, WriteStationData and both callbacks, so
-                    // a new item has to be added to all of them.
-                    tag1 = "771";
-                    tag2 = "EF00";
+                    // The same pairs of station and service commands appear in IsChangeBeforeApply,
+                    // WriteStationData and both callbacks, so a new item has to be added to all of
+                    // them.
+                    stationCmd = "771";
+                    serviceCmd = "EF00";
                     selectItem = WebManagerPlugin.GetLocalMsg("L027");
                     break;
                 case var _ when cmbSelectData.SelectedItem.Equals(WebManagerPlugin.GetLocalMsg("L028")):
-                    tag1 = "774";
-                    tag2 = "EF01";
+                    stationCmd = "774";
+                    serviceCmd = "EF01";
                     selectItem = WebManagerPlugin.GetLocalMsg("L028");
                     break;
                 case var _ when cmbSelectData.SelectedItem.Equals(WebManagerPlugin.GetLocalMsg("L029")):
-                    tag1 = "1257";
-                    tag2 = "EF05";
+                    stationCmd = "1257";
+                    serviceCmd = "EF05";
                     selectItem = WebManagerPlugin.GetLocalMsg("L029");
                     break;
                 case var _ when cmbSelectData.SelectedItem.Equals(WebManagerPlugin.GetLocalMsg("L030")):
-                    tag1 = "1283";
-                    tag2 = "EF06";
+                    stationCmd = "1283";
+                    serviceCmd = "EF06";
                     selectItem = WebManagerPlugin.GetLocalMsg("L030");
                     break;
                 case var _ when cmbSelectData.SelectedItem.Equals(WebManagerPlugin.GetLocalMsg("L031")):
-                    tag1 = "1284";
-                    tag2 = "EF07";
+                    stationCmd = "1284";
+                    serviceCmd = "EF07";
                     selectItem = WebManagerPlugin.GetLocalMsg("L031");
                     break;
                 case var _ when cmbSelectData.SelectedItem.Equals(WebManagerPlugin.GetLocalMsg("L032")):
-                    tag1 = "1255";
-                    tag2 = "EF08";
+                    stationCmd = "1255";
+                    serviceCmd = "EF08";
                     selectItem = WebManagerPlugin.GetLocalMsg("L032");
                     break;
                 case var _ when cmbSelectData.SelectedItem.Equals(WebManagerPlugin.GetLocalMsg("L035")):
-                    tag1 = "1286";
-                    tag2 = "EF09";
+                    stationCmd = "1286";
+                    serviceCmd = "EF09";
                     selectItem = WebManagerPlugin.GetLocalMsg("L035");
                     break;
                 default:
@@ -314,8 +314,8 @@ namespace RENVINIX.Application
             {
                 // Each station adds two entries, so the request holds twice as many entries as
                 // CompareDataList; 3 stations give 6 entries.
-                req.AddtoList(tag1, PCPRO.Common.StringCheck.ChangeStationString(compareData.StationNo, true));
-                req.AddtoList(tag2, PCPRO.Common.StringCheck.ChangeStationString(compareData.StationNo, true));
+                req.AddtoList(stationCmd, PCPRO.Common.StringCheck.ChangeStationString(compareData.StationNo, true));
+                req.AddtoList(serviceCmd, PCPRO.Common.StringCheck.ChangeStationString(compareData.StationNo, true));
             }
             parent.SendRequest(req, ReadStationDataCallBack);
         }
@@ -816,13 +816,13 @@ namespace RENVINIX.Application
                 if (CompareDataList.ContainsKey(stationNo))
                 {
                     CompareData compareData = CompareDataList[stationNo];
-                    bool witness = false;
+                    bool isDifferent = false;
                     if (selectItem.Equals(WebManagerPlugin.GetLocalMsg("L027")))
                     {
                         if (!compareData.ServiceName.Equals("")
                         && !compareData.StationName.Equals(compareData.ServiceName))
                         {
-                            witness = true;
+                            isDifferent = true;
                             difCnt++;
                         }
                     }
@@ -831,7 +831,7 @@ namespace RENVINIX.Application
                         if (!compareData.ServiceKanji.Equals("")
                         && !compareData.StationKanji.Equals(compareData.ServiceKanji))
                         {
-                            witness = true;
+                            isDifferent = true;
                             difCnt++;
                         }
                     }
@@ -840,7 +840,7 @@ namespace RENVINIX.Application
                         if (!compareData.ServiceMyLine.Equals("")
                             && !compareData.StationMyLine.Equals(compareData.ServiceMyLine))
                         {
-                            witness = true;
+                            isDifferent = true;
                             difCnt++;
                         }
                     }
@@ -849,7 +849,7 @@ namespace RENVINIX.Application
                         if (!compareData.ServiceInternalColor.Equals("")
                             && !compareData.StationInternalColor.Equals(compareData.ServiceInternalColor))
                         {
-                            witness = true;
+                            isDifferent = true;
                             difCnt++;
                         }
                     }
@@ -858,7 +858,7 @@ namespace RENVINIX.Application
                         if (!compareData.ServiceExternalColor.Equals("")
                             && !compareData.StationExternalColor.Equals(compareData.ServiceExternalColor))
                         {
-                            witness = true;
+                            isDifferent = true;
                             difCnt++;
                         }
                     }
@@ -867,7 +867,7 @@ namespace RENVINIX.Application
                         if (!compareData.ServicePermission.Equals("")
                             && !compareData.StationPermission.Equals(compareData.ServicePermission))
                         {
-                            witness = true;
+                            isDifferent = true;
                             difCnt++;
                         }
                     }
@@ -876,12 +876,12 @@ namespace RENVINIX.Application
                         if (!compareData.ServiceEMailAddress.Equals("")
                         && !compareData.StationEMailAddress.Equals(compareData.ServiceEMailAddress))
                         {
-                            witness = true;
+                            isDifferent = true;
                             difCnt++;
                         }
                     }
 
-                    if (witness)
+                    if (isDifferent)
                     {
                         dgvCompare["ColChange", ii].Value = "*";
                         dgvCompare["colUserID", ii].Style.BackColor = Color.LightGreen;
@@ -919,29 +919,29 @@ namespace RENVINIX.Application
                 if (CompareDataList.ContainsKey(stationNo))
                 {
                     //本体から取得したデータ
-                    string stationPlace = ""; //局名
-                    string servicePlace = ""; //局名略称
+                    string stationHostValue = ""; //局名
+                    string serviceHostValue = ""; //局名略称
                     if (selectItem.Equals(WebManagerPlugin.GetLocalMsg("L027")))
                     {
-                        stationPlace = CompareDataList[stationNo].StationName;
-                        servicePlace = CompareDataList[stationNo].ServiceName;
+                        stationHostValue = CompareDataList[stationNo].StationName;
+                        serviceHostValue = CompareDataList[stationNo].ServiceName;
                     }
                     else if (selectItem.Equals(WebManagerPlugin.GetLocalMsg("L028")))
                     {
-                        stationPlace = CompareDataList[stationNo].StationKanji;
-                        servicePlace = CompareDataList[stationNo].ServiceKanji;
+                        stationHostValue = CompareDataList[stationNo].StationKanji;
+                        serviceHostValue = CompareDataList[stationNo].ServiceKanji;
                     }
                     else if (selectItem.Equals(WebManagerPlugin.GetLocalMsg("L035")))
                     {
-                        stationPlace = CompareDataList[stationNo].StationEMailAddress;
-                        servicePlace = CompareDataList[stationNo].ServiceEMailAddress;
+                        stationHostValue = CompareDataList[stationNo].StationEMailAddress;
+                        serviceHostValue = CompareDataList[stationNo].ServiceEMailAddress;
                     }
 
                     //画面で表示している情報
                     string stationText = dgvCompare["colStationText", ii].Value != null ? dgvCompare["colStationText", ii].Value.ToString() : "";
                     string serviceText = dgvCompare["colServiceText", ii].Value != null ? dgvCompare["colServiceText", ii].Value.ToString() : "";
 
-                    if (!stationText.Equals(stationPlace))
+                    if (!stationText.Equals(stationHostValue))
                     {
                         dgvCompare["colStationText", ii].Style.ForeColor = Color.Red;
                     }
@@ -949,7 +949,7 @@ namespace RENVINIX.Application
                     {
                         dgvCompare["colStationText", ii].Style.ForeColor = Color.Black;
                     }
-                    if (!serviceText.Equals(servicePlace))
+                    if (!serviceText.Equals(serviceHostValue))
                     {
                         dgvCompare["colServiceText", ii].Style.ForeColor = Color.Red;
                     }

@@ -285,9 +285,9 @@ namespace RENVINIX.Application
                 case 4096:
                     for (int i = 0; i < Req.Count; i++)
                     {
-                        int simBusy = Req.MSGCode(i);
+                        int msgCode = Req.MSGCode(i);
 
-                        switch (simBusy)
+                        switch (msgCode)
                         {
                             // 全体のResult
                             case 4096:
