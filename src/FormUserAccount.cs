@@ -163,7 +163,7 @@ namespace RENVINIX.Application
                 }
                 else if (res.CMD(ii) == "EF08")
                 {
-                    this.SetStationServidePermission(res.FD(ii), res.SD(ii));
+                    this.SetStationServicePermission(res.FD(ii), res.SD(ii));
                 }
             }
             this.EndRead(errFlag);
@@ -275,7 +275,7 @@ namespace RENVINIX.Application
         }
 
         /// <summary>局のサービス権限を設定する</summary>
-        public void SetStationServidePermission(string station, string value)
+        public void SetStationServicePermission(string station, string value)
         {
             this.stationServicePermission[station] = value;
         }

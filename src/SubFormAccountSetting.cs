@@ -366,7 +366,7 @@ namespace RENVINIX.Application
                         }
                         else if (cmd == "EF08")
                         {
-                            this.formUserAccount.SetStationServidePermission(sfd, ssd);
+                            this.formUserAccount.SetStationServicePermission(sfd, ssd);
                         }
                         else if (cmd == "2B12")
                         {
