@@ -504,15 +504,15 @@ namespace RENVINIX.Application
                         break;
                 }
 
-                // A non-empty value is sent as a type 2 entry together with the value. An empty
-                // cell, including a null one, becomes a type 3 entry with no value.
+                // A non-empty value is sent as a Setting entry together with the value. An empty
+                // cell, including a null one, becomes a Set entry with no value.
                 if (!item.Equals(""))
                 {
-                    req.AddtoList(2, cmd, userID, item);
+                    req.AddtoList((int)RENVINIX.Lyra.Category.Setting, cmd, userID, item);
                 }
                 else
                 {
-                    req.AddtoList(3, cmd, userID);
+                    req.AddtoList((int)RENVINIX.Lyra.Category.Set, cmd, userID);
                 }
             }
             parent.SendRequest(req, WriteStationDataCallBack);

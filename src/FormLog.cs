@@ -343,7 +343,7 @@ namespace RENVINIX.Application
             {
                 // When 08 reads "0", it is set to "1" first. The F60 write runs only after this
                 // succeeds, started from WriteDownloadInfoResultCM08.
-                req.AddtoList(2, "08", "1950", "1");
+                req.AddtoList((int)Category.Setting, "08", "1950", "1");
             }
 
             // 通信リクエストを送る
@@ -429,12 +429,12 @@ namespace RENVINIX.Application
                 // 通信ログ初期化
                 if (this.optStore.Checked == true)
                 {
-                    req.AddtoList(2, "F60", "0001", "1");
+                    req.AddtoList((int)Category.Setting, "F60", "0001", "1");
                 }
                 else
                 {
                     // Choosing not to store writes only F60 as "0"; 08 is never set back here.
-                    req.AddtoList(2, "F60", "0001", "0");
+                    req.AddtoList((int)Category.Setting, "F60", "0001", "0");
                 }
             }
 

@@ -306,8 +306,8 @@ namespace RENVINIX.Application
 			parent.LockControls(true);
 			LISTREQUEST req = new LISTREQUEST();
 			// Writes "1" to both items. GetResetStatus later shows that as L001.
-			req.AddtoList(2, "0B001", "21", "1");
-			req.AddtoList(2, "0B101", "21", "1");
+			req.AddtoList((int)Category.Setting, "0B001", "21", "1");
+			req.AddtoList((int)Category.Setting, "0B101", "21", "1");
 			parent.SendRequest(req, new WebManagerPlugin.ReqestCallback(WriteDataCallback));
 		}
 

@@ -286,7 +286,7 @@ namespace RENVINIX.Application
             LISTREQUEST req = new LISTREQUEST();
 
             // Writes "1" to item F61/03 before the dates are stored.
-            req.AddtoList(2, "F61", "03", "1");
+            req.AddtoList((int)Category.Setting, "F61", "03", "1");
             parent.SendRequest(req, this.StopDownloadResult);
         }
 
@@ -361,10 +361,10 @@ namespace RENVINIX.Application
             LISTREQUEST req = new LISTREQUEST();
             
             // ダウンロード開始・終了日を指定しない場合
-            req.AddtoList(3, "F61", "01");
-            // Both F61/01 and F61/02 are always added with 3. The dated entries below are appended
-            // only when a range is chosen.
-            req.AddtoList(3, "F61", "02");
+            req.AddtoList((int)Category.Set, "F61", "01");
+            // Both F61/01 and F61/02 are always added as Set entries. The dated entries below are
+            // appended only when a range is chosen.
+            req.AddtoList((int)Category.Set, "F61", "02");
 
             // ダウンロード開始・終了日を指定する場合
             if (!this.optAll.Checked)
@@ -376,8 +376,8 @@ namespace RENVINIX.Application
                 dt = this.dtEnd.Value;
                 string endTime = dt.Year.ToString("d4") + dt.Month.ToString("d2") + dt.Day.ToString("d2");
 
-                req.AddtoList(2, "F61", "01", startTime);
-                req.AddtoList(2, "F61", "02", endTime);
+                req.AddtoList((int)Category.Setting, "F61", "01", startTime);
+                req.AddtoList((int)Category.Setting, "F61", "02", endTime);
             }
             parent.SendRequest(req, this.WriteDownloadDateResult);
         }
@@ -455,7 +455,7 @@ namespace RENVINIX.Application
             LISTREQUEST req = new LISTREQUEST();
 
             // ダウンロードログファイル名
-            req.AddtoList(2, "@DL", "001", this.txtDownloadPath.Text);
+            req.AddtoList((int)Category.Setting, "@DL", "001", this.txtDownloadPath.Text);
             // The reply goes to formLog.WriteDownloadResult, not to this form, because this dialog
             // closes right after sending. OK is therefore returned before the file has been
             // written. Enabled again first: Mono does not close a disabled form.

@@ -118,30 +118,30 @@ namespace RENVINIX.Application
             LISTREQUEST Req = new LISTREQUEST();
             if (optMaintenanceAvailable.Checked)
             {
-                Req.AddtoList(2, "0B001", "21", "0");
+                Req.AddtoList((int)Category.Setting, "0B001", "21", "0");
             }
             else
             {
-                Req.AddtoList(2, "0B001", "21", "1");
+                Req.AddtoList((int)Category.Setting, "0B001", "21", "1");
             }
             if (optVoIPAvailable.Checked)
             {
-                Req.AddtoList(2, "0B101", "21", "0");
+                Req.AddtoList((int)Category.Setting, "0B101", "21", "0");
             }
             else
             {
-                Req.AddtoList(2, "0B101", "21", "1");
+                Req.AddtoList((int)Category.Setting, "0B101", "21", "1");
             }
             String WebPort = txtWebPortNo.Text;
-            // Port 80 is not written as a value. It is sent as a type-3 item on field "22" with no
+            // Port 80 is not written as a value. It is sent as a Set item on field "22" with no
             // value, and the callback reads an empty reply as "80".
             if (WebPort == "80")
             {
-                Req.AddtoList(3, "0B001", "22");
+                Req.AddtoList((int)Category.Set, "0B001", "22");
             }
             else
             {
-                Req.AddtoList(2, "0B001", "22", WebPort);
+                Req.AddtoList((int)Category.Setting, "0B001", "22", WebPort);
             }
 
 
