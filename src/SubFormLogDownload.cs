@@ -389,9 +389,8 @@ namespace RENVINIX.Application
             const int MODE_MAX = 1;
             const int MODE_EXCEPT = 2;
 
-            // 0 equals MODE_NEXT, so the download goes ahead unless an error code or a nonzero
-            // MSGCode changes it.
-            int nextProcessMode = 0;
+            // The download goes ahead unless an error code or a nonzero MSGCode changes the mode.
+            int nextProcessMode = MODE_NEXT;
             LISTREQUEST result = (LISTREQUEST)req;
 
             // 結果判定
