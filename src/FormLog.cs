@@ -247,7 +247,6 @@ namespace RENVINIX.Application
                         }
 
                         string item = req2.CMD(d);
-                        req2.FD(d);
                         string data = req2.SD(d);
 
                         switch (item)
