@@ -58,13 +58,13 @@ namespace RENVINIX.Lyra
             AddtoList(0, cmd, fd, "");
         }
 
-        /// <summary>A write without a value (type 3 resets the item).</summary>
+        /// <summary>A write without a value (Category.Set resets the item).</summary>
         public void AddtoList(int type, string cmd, string fd)
         {
             AddtoList(type, cmd, fd, "");
         }
 
-        /// <summary>A write of a value (type 2 stores it).</summary>
+        /// <summary>A write of a value (Category.Setting stores it).</summary>
         public void AddtoList(int type, string cmd, string fd, string sd)
         {
             Items.Add(new Item { Type = type, Cmd = cmd, Fd = fd, Sd = sd });

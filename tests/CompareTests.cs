@@ -80,7 +80,7 @@ namespace WebManagerPlugin.Tests
             using (Ui ui = new Ui())
             {
                 RENVINIX.Lyra.LISTREQUEST req = new RENVINIX.Lyra.LISTREQUEST();
-                req.AddtoList(2, "1255", "0105", "9");
+                req.AddtoList((int)RENVINIX.Lyra.Category.Setting, "1255", "0105", "9");
                 StandIn.Device.Answer(req);
                 Form page = OpenAndRead(ui, "Permission");
                 Assert.Null(Row(page, "105").Cells["colStationCombo"].Value);
